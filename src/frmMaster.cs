@@ -103,7 +103,7 @@ namespace Live_Update
                     lblStatus.Text = ex.Message + ". Updation Failed...";
                     return false;
                 }
-                dsMaster.ReadXml(Application.StartupPath + "\\Autoupdate.xml");
+                dsMaster.ReadXml(Application.StartupPath + "\\autoupdate.xml");
                 dsUpdate = dsMaster.Clone();
 
                 bool bMatchFound = false;
@@ -327,6 +327,11 @@ namespace Live_Update
             catch (Exception e)
             {
                 lblStatus.Text = e.Message + " Download Error...";
+                if (fsLocalFile != null)
+                {
+                    fsLocalFile.Close();
+                    File.Delete(fsLocalFile.Name);
+                }
             }
             finally
             {
@@ -339,7 +344,7 @@ namespace Live_Update
         {
             try
             {
-                string basePath = Path.GetFullPath(Application.StartupPath).TrimEnd('\\') + "\\";
+                string basePath = Path.GetFullPath(Application.StartupPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
                 string target = Path.GetFullPath(Application.StartupPath + "\\" + installPath + "\\" + name);
                 return target.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
             }
@@ -368,9 +373,9 @@ namespace Live_Update
                     return false;
                 }
 
-                if (File.Exists(Application.StartupPath + "\\Autoupdate.xml"))
+                if (File.Exists(Application.StartupPath + "\\autoupdate.xml"))
                 {
-                    dsMaster.ReadXml(Application.StartupPath + "\\Autoupdate.xml");
+                    dsMaster.ReadXml(Application.StartupPath + "\\autoupdate.xml");
                 }
                 
                 dsUpdate = dsMaster.Clone();
@@ -479,7 +484,7 @@ namespace Live_Update
                     return false;
                 }
 
-                dsMaster.ReadXml(Application.StartupPath + "\\Autoupdate.xml");
+                dsMaster.ReadXml(Application.StartupPath + "\\autoupdate.xml");
                 dsUpdate = dsMaster.Clone();
 
                 bool bMatchFound = false;
@@ -596,7 +601,7 @@ namespace Live_Update
 
             try
             {
-                dsMaster.ReadXml(Application.StartupPath + "\\Autoupdate.xml");
+                dsMaster.ReadXml(Application.StartupPath + "\\autoupdate.xml");
             }
             catch (Exception ex)
             {

@@ -68,6 +68,214 @@ namespace LiveUpdate.Tests
             Assert.True(main.HasExited);
         }
 
+        [Fact]
+        public void CheckForUpdate_ListsOnlyNewerOrMissingFiles()
+        {
+            using (LiveUpdateStart app = new LiveUpdateStart())
+            {
+                app.Click("tsbCheckUpdate");
+
+                Assert.Equal("Updates Available...", app.Status);
+                Assert.Equal(new[] { "Module a.txt", "Module d.txt" }, app.ListedModules());
+                UltraGrid grid = app.Field<UltraGrid>("ugMaster");
+                Assert.Equal(new[] { "Module", "FileType", "Note", "ReleaseDate" },
+                    grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.Name));
+                Assert.Contains(app.Alerts(), a => a.Text == "Albatross 2008");
+                Assert.False(File.Exists(Path.Combine(Dir, "autoupdate.xml")));
+            }
+        }
+
+        [Fact]
+        public void CheckForUpdate_RunsOnceByTimer()
+        {
+            using (LiveUpdateStart app = new LiveUpdateStart())
+            {
+                Timer timer = app.Field<Timer>("tmrUpdate");
+                Assert.Equal(90000, timer.Interval);
+                timer.Interval = 100;
+                PumpUntil(() => !timer.Enabled);
+
+                Assert.Equal("Updates Available...", app.Status);
+                Assert.Equal(2, app.ListedModules().Length);
+            }
+        }
+
+        [Fact]
+        public void Update_AfterYes_BacksUpDownloadsAndSetsTheFlag_AfterNo_ChangesNothing()
+        {
+            using (LiveUpdateStart app = new LiveUpdateStart())
+            {
+                app.Click("tsbUpdate", "No");
+                Assert.False(Directory.Exists(Path.Combine(Dir, "Backup")));
+                Assert.False(File.Exists(Path.Combine(Dir, "Startup.xml")));
+
+                app.Click("tsbUpdate", "Yes");
+
+                Assert.Equal("Update will done next time you start the Albatross 2008...", app.Status);
+                Assert.Equal("a1", ReadFile("Backup/Lib/a.txt"));
+                Assert.Equal("d0", ReadFile("Backup/Lib/d.txt"));
+                Assert.Equal(new[] { "a.txt", "d.txt" }, Names("Backup/UpdateList.xml"));
+                Assert.Equal("a2", ReadFile("Update/Lib/a.txt"));
+                Assert.Equal("d1", ReadFile("Update/Lib/d.txt"));
+                Assert.False(File.Exists(Path.Combine(Dir, "Update/Lib/b.txt")));
+                Assert.Equal("Update", Operation());
+                Assert.Equal("a1", ReadFile("Lib/a.txt"));
+            }
+        }
+
+        [Fact]
+        public void NextStart_AppliesThePendingUpdate()
+        {
+            using (LiveUpdateStart app = new LiveUpdateStart())
+                app.Click("tsbUpdate", "Yes");
+
+            using (LiveUpdateStart app = new LiveUpdateStart())
+            {
+                Assert.Equal("a2", ReadFile("Lib/a.txt"));
+                Assert.Equal("b1", ReadFile("Lib/b.txt"));
+                Assert.Equal("d1", ReadFile("Lib/d.txt"));
+                Assert.Equal(new[] { "a.txt", "b.txt", "d.txt" }, Names("FileList.xml"));
+                Assert.False(File.Exists(Path.Combine(Dir, "Startup.xml")));
+                Assert.False(File.Exists(Path.Combine(Dir, "autoupdate.xml")));
+                Assert.Equal("Updation Completed Successfully...", app.Status);
+                Assert.Contains(app.Alerts(), a => a.Text == "Albatross 2008");
+            }
+        }
+
+        [Fact]
+        public void Restore_AfterYes_SetsTheFlag_WithoutBackup_SaysSo()
+        {
+            using (LiveUpdateStart app = new LiveUpdateStart())
+            {
+                app.Click("tsbRestore");
+                Assert.Equal("No Previous Backup found...", app.Status);
+
+                app.Click("tsbUpdate", "Yes");
+                app.Click("tsbRestore", "No");
+                Assert.Equal("Update", Operation());
+
+                app.Click("tsbRestore", "Yes");
+                Assert.Equal("Restore", Operation());
+            }
+        }
+
+        [Fact]
+        public void NextStart_AppliesThePendingRestore()
+        {
+            using (LiveUpdateStart app = new LiveUpdateStart())
+                app.Click("tsbUpdate", "Yes");
+            using (LiveUpdateStart app = new LiveUpdateStart())
+                app.Click("tsbRestore", "Yes");
+
+            using (LiveUpdateStart app = new LiveUpdateStart())
+            {
+                Assert.Equal("a1", ReadFile("Lib/a.txt"));
+                Assert.Equal("d0", ReadFile("Lib/d.txt"));
+                Assert.False(File.Exists(Path.Combine(Dir, "Startup.xml")));
+                Assert.Equal("Restoring Completed...", app.Status);
+            }
+        }
+
+        [Fact]
+        public void Window_ShowsAndHidesFromTrayExitCloseAndAlert_AndDrags()
+        {
+            using (LiveUpdateStart app = new LiveUpdateStart())
+            {
+                Form form = app.Form;
+                NotifyIcon tray = app.Field<NotifyIcon>("niTray");
+                MethodInfo trayClick = typeof(NotifyIcon).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance);
+                foreach (bool shown in new[] { !form.Visible, form.Visible })
+                {
+                    trayClick.Invoke(tray, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                    Assert.Equal(shown, form.Visible);
+                }
+
+                foreach (string button in new[] { "tsbExit", "tsbClose" })
+                {
+                    form.Visible = true;
+                    app.Click(button);
+                    Assert.False(form.Visible);
+                }
+
+                app.Click("tsbCheckUpdate");
+                LinkLabel link = app.Alerts().Last().Controls.OfType<LinkLabel>().Single();
+                Assert.Equal("Updates Available for Albatross 2008...", link.Text);
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                Assert.True(form.Visible);
+
+                typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(app.Field<ToolStrip>("tsTitle"), new object[] { new MouseEventArgs(MouseButtons.Left, 0, 10, 10, 0) });
+            }
+        }
+
+        [Fact]
+        public void FileListMissing_NothingIsListedOrUpdated()
+        {
+            File.Delete(Path.Combine(Dir, "FileList.xml"));
+            using (LiveUpdateStart app = new LiveUpdateStart())
+            {
+                app.Click("tsbCheckUpdate");
+                Assert.EndsWith("Updation Failed...", app.Status);
+                Assert.Empty(app.ListedModules());
+
+                app.Click("tsbUpdate", "Yes");
+                Assert.EndsWith("Updation Failed...", app.Status);
+                Assert.False(File.Exists(Path.Combine(Dir, "Startup.xml")));
+                Assert.False(Directory.Exists(Path.Combine(Dir, "Update")));
+            }
+        }
+
+        [Fact]
+        public void ServedListOrFileAbsent_NothingIsListedOrReplaced()
+        {
+            File.Move(Path.Combine(Served, "autoupdate.xml"), Path.Combine(Served, "moved.xml"));
+            using (LiveUpdateStart app = new LiveUpdateStart())
+            {
+                app.Click("tsbCheckUpdate");
+                Assert.NotEqual("Updates Available...", app.Status);
+                Assert.Empty(app.ListedModules());
+                Assert.False(File.Exists(Path.Combine(Dir, "autoupdate.xml")));
+            }
+
+            File.Move(Path.Combine(Served, "moved.xml"), Path.Combine(Served, "autoupdate.xml"));
+            File.Delete(Path.Combine(Served, "Lib/d.txt"));
+            using (LiveUpdateStart app = new LiveUpdateStart())
+            {
+                app.Click("tsbUpdate", "Yes");
+                Assert.Equal("a2", ReadFile("Update/Lib/a.txt"));
+                Assert.False(File.Exists(Path.Combine(Dir, "Update/Lib/d.txt")));
+            }
+        }
+
+        [Fact]
+        public void IntegrityCheckFails_WhenAFileIsMissingFromUpdate_NothingIsMoved()
+        {
+            using (LiveUpdateStart app = new LiveUpdateStart())
+                app.Click("tsbUpdate", "Yes");
+            File.Delete(Path.Combine(Dir, "Update/Lib/d.txt"));
+
+            using (LiveUpdateStart app = new LiveUpdateStart())
+            {
+                Assert.Equal("Integrity Check Failed...", app.Status);
+                Assert.Equal("a1", ReadFile("Lib/a.txt"));
+                Assert.Equal("a2", ReadFile("Update/Lib/a.txt"));
+                Assert.Equal("Update", Operation());
+            }
+        }
+
+        [Fact]
+        public void RowLeadingOutsideTheProgramFolder_IsSkipped()
+        {
+            WriteList(Path.Combine(Served, "autoupdate.xml"), "..", "a.txt", 2);
+            using (LiveUpdateStart app = new LiveUpdateStart())
+            {
+                app.Click("tsbCheckUpdate");
+                Assert.Equal("No Updates Available...", app.Status);
+                Assert.Empty(app.ListedModules());
+            }
+        }
+
         static string ReadFile(string path)
         {
             return File.ReadAllText(Path.Combine(Dir, path));
