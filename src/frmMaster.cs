@@ -176,6 +176,7 @@ namespace Live_Update
 
                     lblStatus.Text = "Backup files...";
                     upbStatus.Maximum = dsUpdate.Tables[0].Rows.Count - 1;
+                    DataSet dsBackup = dsUpdate.Clone();
 
                     for (int i = 0; i <= dsUpdate.Tables[0].Rows.Count - 1; i++)
                     {
@@ -183,6 +184,7 @@ namespace Live_Update
                         {
                             if (File.Exists(strAppPath + "\\" + dsUpdate.Tables[0].Rows[i][2].ToString() + "\\" + dsUpdate.Tables[0].Rows[i][0].ToString()))
                             {
+                                dsBackup.Tables[0].ImportRow(dsUpdate.Tables[0].Rows[i]);
                                 if (!Directory.Exists(strAppPath + "\\Backup\\" + dsUpdate.Tables[0].Rows[i][2].ToString() + "\\"))
                                 {
                                     Directory.CreateDirectory(strAppPath + "\\Backup\\" + dsUpdate.Tables[0].Rows[i][2].ToString() + "\\");
@@ -215,7 +217,8 @@ namespace Live_Update
                         File.Delete(Application.StartupPath + "\\Backup\\UpdateList.xml");
                     }
 
-                    dsUpdate.WriteXml(Application.StartupPath + "\\Backup\\UpdateList.xml");
+                    dsBackup.WriteXml(Application.StartupPath + "\\Backup\\UpdateList.xml", XmlWriteMode.WriteSchema);
+                    File.Copy(Application.StartupPath + "\\FileList.xml", Application.StartupPath + "\\Backup\\FileList.xml", true);
                     #endregion
 
                     #region Download
@@ -248,12 +251,12 @@ namespace Live_Update
 
                             lblStatus.Text = "Rollbacking Old Files...";
 
-                            for (int i1 = 0; i1 <= dsUpdate.Tables[0].Rows.Count - 1; i1++)
+                            for (int i1 = 0; i1 <= dsBackup.Tables[0].Rows.Count - 1; i1++)
                             {
                                 try
                                 {
-                                    File.Move(strAppPath + "\\Backup\\" + dsUpdate.Tables[0].Rows[i1][0].ToString(), strAppPath + "\\" +
-                                        dsUpdate.Tables[0].Rows[i1][2].ToString() + "\\" + dsUpdate.Tables[0].Rows[i1][0].ToString());
+                                    File.Copy(strAppPath + "\\Backup\\" + dsBackup.Tables[0].Rows[i1][2].ToString() + "\\" + dsBackup.Tables[0].Rows[i1][0].ToString(), strAppPath + "\\" +
+                                        dsBackup.Tables[0].Rows[i1][2].ToString() + "\\" + dsBackup.Tables[0].Rows[i1][0].ToString(), true);
                                     lblStatus.Text = "Rollback Completed...";
                                 }
                                 catch (Exception ex1)
@@ -261,6 +264,7 @@ namespace Live_Update
                                     lblStatus.Text = "Unable to Rollback..." + ex1.Message;
                                 }
                             }
+                            return false;
                         }
 
                         upbStatus.Value = i;
@@ -292,6 +296,7 @@ namespace Live_Update
         private void GetXmlFromFTP(string fileName, string path, string ftppath, string ftpadress)
         {
             FileStream fsLocalFile = null;
+            FtpWebResponse response = null;
             try
             {
                 FtpWebRequest objFTP;
@@ -305,7 +310,7 @@ namespace Live_Update
                 objFTP.Method = WebRequestMethods.Ftp.DownloadFile;
                 objFTP.UseBinary = true;
                 objFTP.Credentials = new NetworkCredential("FTP_USER", "FTP_PASSWORD");
-                FtpWebResponse response = (FtpWebResponse)objFTP.GetResponse();
+                response = (FtpWebResponse)objFTP.GetResponse();
 
                 Stream ftpStream = response.GetResponseStream();
                 int bufferSize = 2048;
@@ -332,11 +337,14 @@ namespace Live_Update
                     fsLocalFile.Close();
                     File.Delete(fsLocalFile.Name);
                 }
+                throw;
             }
             finally
             {
                 if (fsLocalFile != null)
                     fsLocalFile.Close();
+                if (response != null)
+                    response.Close();
             }
         }
 
@@ -468,7 +476,7 @@ namespace Live_Update
                 string ftpadress = "";
                 ftpadress = appread.GetValue("ftp", ftpadress.GetType()).ToString();
 
-                GetXmlFromFTP("autoupdate.xml", Application.StartupPath, "", ftpadress);
+                GetXmlFromFTP("autoupdate.xml", Path.GetTempPath(), "", ftpadress);
 
                 DataSet dsMaster = new DataSet();
                 DataSet dsLocal = new DataSet();
@@ -484,7 +492,7 @@ namespace Live_Update
                     return false;
                 }
 
-                dsMaster.ReadXml(Application.StartupPath + "\\autoupdate.xml");
+                dsMaster.ReadXml(Path.GetTempPath() + "\\autoupdate.xml");
                 dsUpdate = dsMaster.Clone();
 
                 bool bMatchFound = false;
@@ -543,13 +551,13 @@ namespace Live_Update
                     lblStatus.Text = "No Updates Available...";
                     udaBase.Show("Albatross 2008", "CALDANIX Albatross 2008 is upto date...");
                 }
-                File.Delete(Application.StartupPath + "\\autoupdate.xml");
+                File.Delete(Path.GetTempPath() + "\\autoupdate.xml");
                 return true;
             }
             catch (Exception ex )
             {
                 lblStatus.Text = ex.Message;
-                File.Delete(Application.StartupPath + "\\autoupdate.xml");
+                File.Delete(Path.GetTempPath() + "\\autoupdate.xml");
                 return false;
             }
         }
@@ -690,6 +698,9 @@ namespace Live_Update
 
                 upbStatus.Value = i;
             }
+
+            if (File.Exists(Application.StartupPath + "\\Backup\\FileList.xml"))
+                File.Copy(Application.StartupPath + "\\Backup\\FileList.xml", Application.StartupPath + "\\FileList.xml", true);
 
             if (File.Exists(Application.StartupPath + "\\Startup.xml"))
                 File.Delete(Application.StartupPath + "\\Startup.xml");

@@ -124,10 +124,13 @@ namespace LiveUpdate.Tests
         }
 
         [Fact]
-        public void NextStart_AppliesThePendingUpdate()
+        public void NextStart_AppliesThePendingUpdate_EvenAfterACheckForUpdate()
         {
             using (LiveUpdateStart app = new LiveUpdateStart())
+            {
                 app.Click("tsbUpdate", "Yes");
+                app.Click("tsbCheckUpdate");
+            }
 
             using (LiveUpdateStart app = new LiveUpdateStart())
             {
@@ -160,8 +163,9 @@ namespace LiveUpdate.Tests
         }
 
         [Fact]
-        public void NextStart_AppliesThePendingRestore()
+        public void NextStart_AppliesThePendingRestore_OfAnUpdateThatAddedAFile()
         {
+            File.Delete(Path.Combine(Dir, "Lib/d.txt"));
             using (LiveUpdateStart app = new LiveUpdateStart())
                 app.Click("tsbUpdate", "Yes");
             using (LiveUpdateStart app = new LiveUpdateStart())
@@ -170,7 +174,6 @@ namespace LiveUpdate.Tests
             using (LiveUpdateStart app = new LiveUpdateStart())
             {
                 Assert.Equal("a1", ReadFile("Lib/a.txt"));
-                Assert.Equal("d0", ReadFile("Lib/d.txt"));
                 Assert.False(File.Exists(Path.Combine(Dir, "Startup.xml")));
                 Assert.Equal("Restoring Completed...", app.Status);
             }
@@ -245,6 +248,7 @@ namespace LiveUpdate.Tests
                 app.Click("tsbUpdate", "Yes");
                 Assert.Equal("a2", ReadFile("Update/Lib/a.txt"));
                 Assert.False(File.Exists(Path.Combine(Dir, "Update/Lib/d.txt")));
+                Assert.False(File.Exists(Path.Combine(Dir, "Startup.xml")));
             }
         }
 
