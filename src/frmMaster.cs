@@ -22,7 +22,7 @@ namespace Live_Update
         public const int WM_NCLBUTTONDOWN = 0xA1;
         public const int HT_CAPTION = 0x2;
         private System.Diagnostics.Process newProc;
-        private bool st = false;
+        private bool bHiddenAtStart = false;
 
         public frmMaster()
         {
@@ -830,10 +830,10 @@ namespace Live_Update
         {
             try
             {
-                if (st == false)
+                if (bHiddenAtStart == false)
                 {
                     this.Visible = false;
-                    st = true;
+                    bHiddenAtStart = true;
                 }
             }
             catch (Exception)
