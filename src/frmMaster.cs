@@ -63,7 +63,7 @@ namespace Live_Update
                     else if (dsStartup.Tables[0].Rows[0]["Operation"].ToString() == "Restore")
                     {
                         //check the integrity
-                        if (BackupIntegityCheck())
+                        if (BackupIntegrityCheck())
                         {
                             //Restore
                             Restore();
@@ -562,7 +562,7 @@ namespace Live_Update
             }
         }
 
-        private bool BackupIntegityCheck()
+        private bool BackupIntegrityCheck()
         {
             try
             {
