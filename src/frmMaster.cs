@@ -88,7 +88,7 @@ namespace Live_Update
                 string ftpadress = "";
                 ftpadress = appread.GetValue("ftp", ftpadress.GetType()).ToString();
 
-                GetXmlFromFTP("autoupdate.xml", Application.StartupPath, "", ftpadress);
+                GetFileFromFTP("autoupdate.xml", Application.StartupPath, "", ftpadress);
 
                 DataSet dsMaster = new DataSet();
                 DataSet dsLocal = new DataSet();
@@ -237,7 +237,7 @@ namespace Live_Update
                             if (File.Exists(strAppPath + "\\Update\\" + dsUpdate.Tables[0].Rows[i][2].ToString() + "\\" + dsUpdate.Tables[0].Rows[i][0].ToString()))
                                 File.Delete(strAppPath + "\\Update\\" + dsUpdate.Tables[0].Rows[i][2].ToString() + "\\" + dsUpdate.Tables[0].Rows[i][0].ToString());
 
-                            GetXmlFromFTP(dsUpdate.Tables[0].Rows[i][0].ToString(), strAppPath + "\\Update\\" + dsUpdate.Tables[0].Rows[i][2].ToString(), dsUpdate.Tables[0].Rows[i][2].ToString(), ftpadress);
+                            GetFileFromFTP(dsUpdate.Tables[0].Rows[i][0].ToString(), strAppPath + "\\Update\\" + dsUpdate.Tables[0].Rows[i][2].ToString(), dsUpdate.Tables[0].Rows[i][2].ToString(), ftpadress);
 
                         }
 
@@ -293,20 +293,16 @@ namespace Live_Update
             }
         }
 
-        private void GetXmlFromFTP(string fileName, string path, string ftppath, string ftpadress)
+        private void GetFileFromFTP(string fileName, string path, string ftppath, string ftpadress)
         {
             FileStream fsLocalFile = null;
             FtpWebResponse response = null;
             try
             {
                 FtpWebRequest objFTP;
-                string strPath, strFile, strftpname;
-                strPath = path;
-                strftpname = ftpadress;
-                strFile = fileName;
-                fsLocalFile = new FileStream(strPath + "\\" + strFile, FileMode.Create);
+                fsLocalFile = new FileStream(path + "\\" + fileName, FileMode.Create);
 
-                objFTP = (FtpWebRequest)FtpWebRequest.Create(new Uri(@"ftp://" + strftpname + "/Albatross2008/" + ftppath + "/" + strFile));
+                objFTP = (FtpWebRequest)FtpWebRequest.Create(new Uri(@"ftp://" + ftpadress + "/Albatross2008/" + ftppath + "/" + fileName));
                 objFTP.Method = WebRequestMethods.Ftp.DownloadFile;
                 objFTP.UseBinary = true;
                 objFTP.Credentials = new NetworkCredential("FTP_USER", "FTP_PASSWORD");
@@ -476,7 +472,7 @@ namespace Live_Update
                 string ftpadress = "";
                 ftpadress = appread.GetValue("ftp", ftpadress.GetType()).ToString();
 
-                GetXmlFromFTP("autoupdate.xml", Path.GetTempPath(), "", ftpadress);
+                GetFileFromFTP("autoupdate.xml", Path.GetTempPath(), "", ftpadress);
 
                 DataSet dsMaster = new DataSet();
                 DataSet dsLocal = new DataSet();
