@@ -15,13 +15,13 @@ namespace Live_Update
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         public static extern int SendMessage(IntPtr hWnd, int Msg, int wParam, int lParam);
 
-        [DllImportAttribute("user32.dll")]
+        [DllImport("user32.dll")]
         public static extern bool ReleaseCapture();
 
 
         public const int WM_NCLBUTTONDOWN = 0xA1;
         public const int HT_CAPTION = 0x2;
-        private System.Diagnostics.Process newProc;
+        private Process newProc;
         private bool bHiddenAtStart = false;
 
         public frmMaster()
@@ -74,7 +74,7 @@ namespace Live_Update
             }
             #endregion
 
-            newProc = System.Diagnostics.Process.Start("main.exe");
+            newProc = Process.Start("main.exe");
             this.Visible = false;
         }
 
@@ -85,8 +85,7 @@ namespace Live_Update
                 #region Download
 
                 AppSettingsReader appread = new AppSettingsReader();
-                string ftpadress = "";
-                ftpadress = appread.GetValue("ftp", ftpadress.GetType()).ToString();
+                string ftpadress = appread.GetValue("ftp", typeof(string)).ToString();
 
                 GetFileFromFTP("autoupdate.xml", Application.StartupPath, "", ftpadress);
 
@@ -469,8 +468,7 @@ namespace Live_Update
                 lblStatus.Text = "Checking for Update...";
 
                 AppSettingsReader appread = new AppSettingsReader();
-                string ftpadress = "";
-                ftpadress = appread.GetValue("ftp", ftpadress.GetType()).ToString();
+                string ftpadress = appread.GetValue("ftp", typeof(string)).ToString();
 
                 GetFileFromFTP("autoupdate.xml", Path.GetTempPath(), "", ftpadress);
 
@@ -818,7 +816,7 @@ namespace Live_Update
             if (e.Button == MouseButtons.Left)
             {
                 ReleaseCapture();
-                SendMessage((this.Handle), WM_NCLBUTTONDOWN, HT_CAPTION, 0);
+                SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
             }
         }
 
