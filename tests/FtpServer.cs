@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 
 namespace LiveUpdate.Tests
@@ -41,6 +42,9 @@ namespace LiveUpdate.Tests
             server.Kill();
             server.WaitForExit();
             Directory.Delete(Root, true);
+            // Mono aborts thread-pool threads at exit and crashes if one is just starting the process's first timer;
+            // xunit's runner queues such a one after the run, so the timer thread is started here, before that.
+            Task.Delay(1).Wait();
         }
     }
 }
